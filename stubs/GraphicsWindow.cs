@@ -13,7 +13,7 @@ namespace Microsoft.SmallBasic.Library
     static Window window;
     static Color penColor = Color.Black;
     static float penWidth = 2;
-    internal static Thread Thread;
+    internal static Thread WindowThread;
 
     public static event SmallBasicCallback KeyDown;
     public static Primitive LastKey { get; private set; }
@@ -50,15 +50,15 @@ namespace Microsoft.SmallBasic.Library
     {
       if (window == null) {
         var shown = new ManualResetEvent(false);
-        Thread = new Thread(() => {
+        WindowThread = new Thread(() => {
           window = new Window();
           window.Shown += (s, e) => shown.Set();
           window.KeyDown += (s, e) => { LastKey = e.KeyCode.ToString(); KeyDown?.Invoke(); };
           window.FormClosed += (s, e) => Environment.Exit(0);
           Application.Run(window);
         }) { IsBackground = true };
-        Thread.SetApartmentState(ApartmentState.STA);
-        Thread.Start();
+        WindowThread.SetApartmentState(ApartmentState.STA);
+        WindowThread.Start();
         shown.WaitOne();
       }
       window.Invoke(action, window);

@@ -22,6 +22,6 @@ namespace Microsoft.SmallBasic.Library.Internal
     public static void BeginProgram() { }
 
     // The program goes on while its window is open; closing the window ends it.
-    public static void EndProgram() => GraphicsWindow.Thread?.Join();
+    public static void EndProgram() => GraphicsWindow.WindowThread?.Join();
   }
 }
