@@ -15,7 +15,7 @@ namespace Microsoft.SmallBasic.Library
     public static implicit operator Primitive(double number) => new Primitive(number);
 
     internal bool IsNumber => double.TryParse(text, NumberStyles.Float, CultureInfo.InvariantCulture, out _);
-    internal double Number => IsNumber ? double.Parse(text, CultureInfo.InvariantCulture) : 0;
+    internal double Number => double.TryParse(text, NumberStyles.Float, CultureInfo.InvariantCulture, out var number) ? number : 0;
 
     public static Primitive operator +(Primitive a, Primitive b) => a.IsNumber && b.IsNumber ? new Primitive(a.Number + b.Number) : new Primitive(string.Concat(a.text, b.text));
     public static Primitive operator -(Primitive a, Primitive b) => a.Number - b.Number;
