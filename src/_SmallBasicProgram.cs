@@ -73,6 +73,22 @@ internal sealed class _SmallBasicProgram
           vezdaverificaçãoy = "True";
         }
       }
+      if (Microsoft.SmallBasic.Library.Primitive.ConvertToBoolean(vezdaverificaçãoy == (Microsoft.SmallBasic.Library.Primitive)"True")) {
+        if (Microsoft.SmallBasic.Library.Primitive.ConvertToBoolean(verificary >= ydomeio)) {
+          verificary = (verificary - 1);
+          mudarverificary = (mudarverificary + 1);
+          contagemdemovimento = (contagemdemovimento + 1);
+        } else {
+          verificary = (verificary + 1);
+          mudarverificary = (mudarverificary + 1);
+          contagemdemovimento = (contagemdemovimento + 1);
+        }
+        if (Microsoft.SmallBasic.Library.Primitive.ConvertToBoolean(mudarverificary > padraoy)) {
+          mudarverificary = 0;
+          vezdaverificaçãox = "True";
+          vezdaverificaçãoy = "False";
+        }
+      }
       if (Microsoft.SmallBasic.Library.Primitive.ConvertToBoolean(contagemdemovimento == z)) {
         if (Microsoft.SmallBasic.Library.Primitive.ConvertToBoolean(Microsoft.SmallBasic.Library.Primitive.op_And(verificarx == xdomeio, verificary == ydomeio))) {
           trilhaexata = "True";

@@ -12,6 +12,7 @@ public class Run : MarshalByRefObject
 {
   static readonly MethodInfo onKeyDown = typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance);
   Window window;
+  Thread main;
 
   public static Run Start()
   {
@@ -23,11 +24,14 @@ public class Run : MarshalByRefObject
 
   public void Begin()
   {
-    new Thread(() => Assembly.Load("Game").EntryPoint.Invoke(null, null)) { IsBackground = true }.Start();
+    (main = new Thread(() => Assembly.Load("Game").EntryPoint.Invoke(null, null)) { IsBackground = true }).Start();
     var keyDown = typeof(GraphicsWindow).GetField("KeyDown", BindingFlags.NonPublic | BindingFlags.Static);
     while (keyDown.GetValue(null) == null) Thread.Sleep(10);
     window = Application.OpenForms.OfType<Window>().Single();
   }
+
+  // True once the program's own thread has ended its check and waits for the window, not spinning.
+  public bool Waits() => SpinWait.SpinUntil(() => (main.ThreadState & ThreadState.WaitSleepJoin) != 0, 5000);
 
   public string Bounds() => (string)window.Invoke((Func<string>)(() => $"{window.Left},{window.Top} {window.ClientSize.Width}x{window.ClientSize.Height} {window.FormBorderStyle} {window.MaximizeBox}"));
 
@@ -64,6 +68,7 @@ public class GameTests
     var run = Run.Start();
     Assert.Equal("400,110 501x501 FixedSingle False", run.Bounds());
     Assert.Empty(run.Shown());
+    Assert.True(run.Waits());
   }
 
   [Fact]
