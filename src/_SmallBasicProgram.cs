@@ -27,11 +27,11 @@ internal sealed class _SmallBasicProgram
   {
     
     Microsoft.SmallBasic.Library.Internal.SmallBasicApplication.BeginProgram();
-    Microsoft.SmallBasic.Library.GraphicsWindow.Top = (Microsoft.SmallBasic.Library.Primitive)110d;
-    Microsoft.SmallBasic.Library.GraphicsWindow.Left = (Microsoft.SmallBasic.Library.Primitive)400d;
-    Microsoft.SmallBasic.Library.GraphicsWindow.Width = (Microsoft.SmallBasic.Library.Primitive)501d;
-    Microsoft.SmallBasic.Library.GraphicsWindow.Height = (Microsoft.SmallBasic.Library.Primitive)501d;
-    Microsoft.SmallBasic.Library.GraphicsWindow.CanResize = (Microsoft.SmallBasic.Library.Primitive)"False";
+    Microsoft.SmallBasic.Library.GraphicsWindow.Top = 110;
+    Microsoft.SmallBasic.Library.GraphicsWindow.Left = 400;
+    Microsoft.SmallBasic.Library.GraphicsWindow.Width = 501;
+    Microsoft.SmallBasic.Library.GraphicsWindow.Height = 501;
+    Microsoft.SmallBasic.Library.GraphicsWindow.CanResize = "False";
     xdomeio = 0;
     ydomeio = 0;
     x = 231;
@@ -56,8 +56,8 @@ internal sealed class _SmallBasicProgram
     mudarverificary = 0;
     verificarx = x;
     verificary = y;
-    while (Microsoft.SmallBasic.Library.Primitive.ConvertToBoolean(verificação == (Microsoft.SmallBasic.Library.Primitive)"True")) {
-      if (Microsoft.SmallBasic.Library.Primitive.ConvertToBoolean(vezdaverificaçãox == (Microsoft.SmallBasic.Library.Primitive)"True")) {
+    while (Microsoft.SmallBasic.Library.Primitive.ConvertToBoolean(verificação == "True")) {
+      if (Microsoft.SmallBasic.Library.Primitive.ConvertToBoolean(vezdaverificaçãox == "True")) {
         if (Microsoft.SmallBasic.Library.Primitive.ConvertToBoolean(verificarx >= xdomeio)) {
           verificarx = (verificarx - 1);
           mudarverificarx = (mudarverificarx + 1);
@@ -73,7 +73,7 @@ internal sealed class _SmallBasicProgram
           vezdaverificaçãoy = "True";
         }
       }
-      if (Microsoft.SmallBasic.Library.Primitive.ConvertToBoolean(vezdaverificaçãoy == (Microsoft.SmallBasic.Library.Primitive)"True")) {
+      if (Microsoft.SmallBasic.Library.Primitive.ConvertToBoolean(vezdaverificaçãoy == "True")) {
         if (Microsoft.SmallBasic.Library.Primitive.ConvertToBoolean(verificary >= ydomeio)) {
           verificary = (verificary - 1);
           mudarverificary = (mudarverificary + 1);
@@ -109,9 +109,9 @@ internal sealed class _SmallBasicProgram
 
   internal static void executeprogram()
   {
-    if (Microsoft.SmallBasic.Library.Primitive.ConvertToBoolean(Microsoft.SmallBasic.Library.GraphicsWindow.LastKey == (Microsoft.SmallBasic.Library.Primitive)"W")) {
+    if (Microsoft.SmallBasic.Library.Primitive.ConvertToBoolean(Microsoft.SmallBasic.Library.GraphicsWindow.LastKey == "W")) {
       Microsoft.SmallBasic.Library.GraphicsWindow.Clear();
-      if (Microsoft.SmallBasic.Library.Primitive.ConvertToBoolean(vezx == (Microsoft.SmallBasic.Library.Primitive)"True")) {
+      if (Microsoft.SmallBasic.Library.Primitive.ConvertToBoolean(vezx == "True")) {
         if (Microsoft.SmallBasic.Library.Primitive.ConvertToBoolean(x >= xdomeio)) {
           x = (x - 1);
           moverpadraox = (moverpadraox + 1);
@@ -125,7 +125,7 @@ internal sealed class _SmallBasicProgram
           vezy = "True";
         }
       }
-      if (Microsoft.SmallBasic.Library.Primitive.ConvertToBoolean(vezy == (Microsoft.SmallBasic.Library.Primitive)"True")) {
+      if (Microsoft.SmallBasic.Library.Primitive.ConvertToBoolean(vezy == "True")) {
         if (Microsoft.SmallBasic.Library.Primitive.ConvertToBoolean(y >= ydomeio)) {
           y = (y - 1);
           moverpadraoy = (moverpadraoy + 1);
@@ -143,9 +143,9 @@ internal sealed class _SmallBasicProgram
         Microsoft.SmallBasic.Library.GraphicsWindow.ShowMessage("Você chegou!", "Chegada");
       }
     }
-    if (Microsoft.SmallBasic.Library.Primitive.ConvertToBoolean(Microsoft.SmallBasic.Library.GraphicsWindow.LastKey == (Microsoft.SmallBasic.Library.Primitive)"S")) {
+    if (Microsoft.SmallBasic.Library.Primitive.ConvertToBoolean(Microsoft.SmallBasic.Library.GraphicsWindow.LastKey == "S")) {
       Microsoft.SmallBasic.Library.GraphicsWindow.Clear();
-      if (Microsoft.SmallBasic.Library.Primitive.ConvertToBoolean(vezx == (Microsoft.SmallBasic.Library.Primitive)"True")) {
+      if (Microsoft.SmallBasic.Library.Primitive.ConvertToBoolean(vezx == "True")) {
         if (Microsoft.SmallBasic.Library.Primitive.ConvertToBoolean(x >= xdomeio)) {
           x = (x + 1);
           moverpadraox = (moverpadraox + 1);
@@ -159,7 +159,7 @@ internal sealed class _SmallBasicProgram
           vezy = "True";
         }
       }
-      if (Microsoft.SmallBasic.Library.Primitive.ConvertToBoolean(vezy == (Microsoft.SmallBasic.Library.Primitive)"True")) {
+      if (Microsoft.SmallBasic.Library.Primitive.ConvertToBoolean(vezy == "True")) {
         if (Microsoft.SmallBasic.Library.Primitive.ConvertToBoolean(y >= ydomeio)) {
           y = (y + 1);
           moverpadraoy = (moverpadraoy + 1);
