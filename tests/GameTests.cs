@@ -107,6 +107,8 @@ public class GameTests
     Assert.Empty(run.Messages());
     run.Press("W");
     Assert.Equal(new[] { "Chegada: Você chegou!" }, run.Messages());
+    // The status is drawn once the box's own message loop has ended, after the click.
+    SpinWait.SpinUntil(() => run.Shown().Length > 0, 5000);
     Assert.Equal(Drawn(0, 0, 1, 0), run.Shown());
   }
 }
